@@ -79,6 +79,10 @@ public class CreaturesResponseController : MonoBehaviour {
 			LevelUpViewController.OnFinishTweening-=onFinishTweening;
 		}
 	}
+
+	void OnDestroy(){
+		removeListener();
+	}
 	
 	void onLevelUp(int lv){
 		if(currentCreatureType==CreatureType.Player){

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum CreatureAnimationType {
+	Die,
+	Eat,
+	Hit,
+	Idle,
+	Walk
+}
