@@ -193,10 +193,12 @@ public class GameTests {
 		Assert.True(widget<UISprite>("Installed1").enabled);
 		Assert.False(widget<UISprite>("Installed2").enabled);
 
+		System.IO.TextWriter output=System.Console.Out;
 		System.IO.StringWriter log=new System.IO.StringWriter();
 		System.Console.SetOut(log);
 		Scenes.click("CP1");
 		Scenes.click("CP2");
+		System.Console.SetOut(output);
 		Assert.Equal("OpenURL fishapp://\nOpenURL https://store.example/cats\n",log.ToString());
 
 		Assert.False(Scenes.click("CPPrevious"));
