@@ -152,7 +152,6 @@ public static class Scenes {
 		GameObject go=new GameObject(name);
 		CreaturesResponseController crc=go.AddComponent<CreaturesResponseController>();
 		crc.currentCreatureType=type;
-		crc.currentLv=1;
 		crc.atlas=atlas;
 		crc.minV=new Vector3(-200,-150,0);
 		crc.maxV=new Vector3(200,150,0);

@@ -92,6 +92,7 @@ public class CreaturesResponseController : MonoBehaviour {
 			// after OnFinishTweening.
 			uis_root.enabled=false;
 		}else{
+			updateLv();
 			uis_root.atlas=atlas[lv];
 		}
 		
@@ -214,7 +215,7 @@ public class CreaturesResponseController : MonoBehaviour {
 		// negative x scale to face right.
 		if(gameObject.transform.localPosition.x<toV.x){
 			if(SwitchProjectController.GetInstance().getCreatureSourceFacing()==CreatureFacing.Left){
-				gameObject.transform.localScale=new Vector3(-ls.x,ls.y,ls.z);
+				gameObject.transform.localScale=new Vector3(-Mathf.Abs(ls.x),ls.y,ls.z);
 			}else{
 				gameObject.transform.localScale=new Vector3(Mathf.Abs(ls.x),ls.y,ls.z);
 			}
@@ -222,7 +223,7 @@ public class CreaturesResponseController : MonoBehaviour {
 			if(SwitchProjectController.GetInstance().getCreatureSourceFacing()==CreatureFacing.Left){
 				gameObject.transform.localScale=new Vector3(Mathf.Abs(ls.x),ls.y,ls.z);
 			}else{
-				gameObject.transform.localScale=new Vector3(-ls.x,ls.y,ls.z);
+				gameObject.transform.localScale=new Vector3(-Mathf.Abs(ls.x),ls.y,ls.z);
 			}
 		}
 	}
@@ -241,7 +242,7 @@ public class CreaturesResponseController : MonoBehaviour {
 
 		if(gameObject.transform.localPosition.x<toTarget.x){
 			if(SwitchProjectController.GetInstance().getCreatureSourceFacing()==CreatureFacing.Left){
-				gameObject.transform.localScale=new Vector3(-ls.x,ls.y,ls.z);
+				gameObject.transform.localScale=new Vector3(-Mathf.Abs(ls.x),ls.y,ls.z);
 			}else{
 				gameObject.transform.localScale=new Vector3(Mathf.Abs(ls.x),ls.y,ls.z);
 			}
@@ -249,7 +250,7 @@ public class CreaturesResponseController : MonoBehaviour {
 			if(SwitchProjectController.GetInstance().getCreatureSourceFacing()==CreatureFacing.Left){
 				gameObject.transform.localScale=new Vector3(Mathf.Abs(ls.x),ls.y,ls.z);
 			}else{
-				gameObject.transform.localScale=new Vector3(-ls.x,ls.y,ls.z);
+				gameObject.transform.localScale=new Vector3(-Mathf.Abs(ls.x),ls.y,ls.z);
 			}
 		}
 	}
@@ -266,7 +267,7 @@ public class CreaturesResponseController : MonoBehaviour {
 
 		if(gameObject.transform.localPosition.x<playerPosition.x){
 			if(SwitchProjectController.GetInstance().getCreatureSourceFacing()==CreatureFacing.Left){
-				gameObject.transform.localScale=new Vector3(-ls.x,ls.y,ls.z);
+				gameObject.transform.localScale=new Vector3(-Mathf.Abs(ls.x),ls.y,ls.z);
 			}else{
 				gameObject.transform.localScale=new Vector3(Mathf.Abs(ls.x),ls.y,ls.z);
 			}
@@ -274,7 +275,7 @@ public class CreaturesResponseController : MonoBehaviour {
 			if(SwitchProjectController.GetInstance().getCreatureSourceFacing()==CreatureFacing.Left){
 				gameObject.transform.localScale=new Vector3(Mathf.Abs(ls.x),ls.y,ls.z);
 			}else{
-				gameObject.transform.localScale=new Vector3(-ls.x,ls.y,ls.z);
+				gameObject.transform.localScale=new Vector3(-Mathf.Abs(ls.x),ls.y,ls.z);
 			}
 		}
 		
@@ -295,7 +296,7 @@ public class CreaturesResponseController : MonoBehaviour {
 
 		if(gameObject.transform.localPosition.x<toTarget.x){
 			if(SwitchProjectController.GetInstance().getCreatureSourceFacing()==CreatureFacing.Left){
-				gameObject.transform.localScale=new Vector3(-ls.x,ls.y,ls.z);
+				gameObject.transform.localScale=new Vector3(-Mathf.Abs(ls.x),ls.y,ls.z);
 			}else{
 				gameObject.transform.localScale=new Vector3(Mathf.Abs(ls.x),ls.y,ls.z);
 			}
@@ -303,7 +304,7 @@ public class CreaturesResponseController : MonoBehaviour {
 			if(SwitchProjectController.GetInstance().getCreatureSourceFacing()==CreatureFacing.Left){
 				gameObject.transform.localScale=new Vector3(Mathf.Abs(ls.x),ls.y,ls.z);
 			}else{
-				gameObject.transform.localScale=new Vector3(-ls.x,ls.y,ls.z);
+				gameObject.transform.localScale=new Vector3(-Mathf.Abs(ls.x),ls.y,ls.z);
 			}
 		}
 
@@ -354,6 +355,7 @@ public class CreaturesResponseController : MonoBehaviour {
 		// Pending timers from a previous life are cancelled before reuse so they cannot fire on
 		// the revived creature.
 		stopAllAnimation();
+		updateLv();
 		
 		gameObject.SetActiveRecursively(true);
 		

@@ -26,7 +26,7 @@ public class CrossPromotionGenericBtn : MonoBehaviour {
 			Destroy(uit_icon.material);
 			
 			// This reads uit_icon.material after Destroy was called on it.
-			if(uit_icon.material.mainTexture!=null){
+			if(uit_icon.material.mainTexture!=null && uit_icon.material.mainTexture!=t_loadingIcon){
 				Destroy(uit_icon.material.mainTexture);
 			}
 		}
@@ -62,11 +62,16 @@ public class CrossPromotionGenericBtn : MonoBehaviour {
 	}
 
 	void addListener(){
+		removeListener();
 		CPController.OnImageFetched+=onImageFeteched;
 	}
 
 	void removeListener(){
 		CPController.OnImageFetched-=onImageFeteched;
+	}
+
+	void OnDestroy(){
+		removeListener();
 	}
 
 	void onImageFeteched(CPUnitData cpud,Texture2D t,bool b){

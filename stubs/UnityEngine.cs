@@ -6,14 +6,24 @@ using System.Reflection;
 
 namespace UnityEngine {
 
+#pragma warning disable 660,661
 public class Object {
 	public string name;
+	bool destroyed;
+
+	// As in Unity, a destroyed object equals null.
+	public static bool operator==(Object a,Object b){
+		return (object)a==null || a.destroyed?(object)b==null || b.destroyed:(object)a==b;
+	}
+
+	public static bool operator!=(Object a,Object b){ return !(a==b); }
 
 	public static void Destroy(Object o){
 		GameObject go=o as GameObject;
 		if(go!=null){
 			go.destroy();
 		}
+		o.destroyed=true;
 	}
 
 	public static void DestroyImmediate(Object o){ Destroy(o); }

@@ -90,6 +90,10 @@ public class GameTests {
 		Assert.Equal(crc.tp_root.to.x>crc.transform.localPosition.x,crc.transform.localScale.x<0);
 		Scenes.wait(crc.tp_root.duration+0.1f);
 		Assert.True(crc.tp_root.enabled || crc.getCurrentAnimationType()==CreatureAnimationType.Idle);
+		crc.transform.localPosition=new Vector3(-300,0,0);
+		crc.walkToNextTarget();
+		crc.walkToNextTarget();
+		Assert.True(crc.transform.localScale.x<0);
 
 		crc.stopAllAnimation();
 		player().stopAllAnimation();
@@ -135,6 +139,8 @@ public class GameTests {
 		Scenes.wait(1.3f);
 		Assert.False(Scenes.find("LevelUp").activeSelf);
 		Assert.True(player().uis_root.enabled);
+		spawned(0).playIdle();
+		Assert.Equal("Birds_2_idle_0",spawned(0).uis_root.spriteName);
 	}
 
 	[Fact]
@@ -209,6 +215,8 @@ public class GameTests {
 		Assert.Equal("frogs_hd.png",icon.material.mainTexture.name);
 		Assert.True(Scenes.click("CPPrevious"));
 		Assert.True(Scenes.find("CP2").activeSelf);
+		Scenes.click("CPNext");
+		Assert.True(icon.material.mainTexture!=null);
 		Screen.width=960;
 	}
 }
