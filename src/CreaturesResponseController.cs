@@ -32,7 +32,7 @@ public class CreaturesResponseController : MonoBehaviour {
 	/// <summary>
 	/// A fainted creature lies down for 30 seconds before going idle again.
 	/// </summary>
-	float faintTimeLenght=30;
+	float faintTimeLength=30;
 
 	public float attTiming=0.25f;
 
@@ -326,7 +326,7 @@ public class CreaturesResponseController : MonoBehaviour {
 	
 	void playDieAnimation(){
 		playAnimation(CreatureAnimationType.Die);
-		Invoke("playIdle",faintTimeLenght);
+		Invoke("playIdle",faintTimeLength);
 	}
 	
 	public void playIdle(){

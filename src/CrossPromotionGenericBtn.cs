@@ -63,18 +63,18 @@ public class CrossPromotionGenericBtn : MonoBehaviour {
 
 	void addListener(){
 		removeListener();
-		CPController.OnImageFetched+=onImageFeteched;
+		CPController.OnImageFetched+=onImageFetched;
 	}
 
 	void removeListener(){
-		CPController.OnImageFetched-=onImageFeteched;
+		CPController.OnImageFetched-=onImageFetched;
 	}
 
 	void OnDestroy(){
 		removeListener();
 	}
 
-	void onImageFeteched(CPUnitData cpud,Texture2D t,bool b){
+	void onImageFetched(CPUnitData cpud,Texture2D t,bool b){
 		// Every button hears every fetch, so a result is matched on URL scheme and type; the
 		// listener is removed only after a match.
 		if(cpud.urlScheme==currentCPUnitData.urlScheme &&
