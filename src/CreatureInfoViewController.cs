@@ -136,8 +136,8 @@ public class CreatureInfoViewController : MonoBehaviour {
 	}
 
 	void updateBtn(){
-		nextPageBtm.enableBtn(!(currentPage==GameController.GetCurrentLv()));
-		previousPageBtn.enableBtn(!(currentPage==1));
+		nextPageBtm.enableBtn(currentPage!=GameController.GetCurrentLv());
+		previousPageBtn.enableBtn(currentPage!=1);
 	}
 	
 	public bool isInCreatureInfo(){

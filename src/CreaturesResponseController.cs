@@ -58,7 +58,7 @@ public class CreaturesResponseController : MonoBehaviour {
 			
 			walkToNextTarget();
 		}else{
-			uis_root.atlas=atlas[(GameController.GetCurrentLv())];
+			uis_root.atlas=atlas[GameController.GetCurrentLv()];
 		}
 
 		addListener();
